@@ -28,6 +28,7 @@ public class AppUsers : MonoBehaviour {
     public static bool IsRegistered { get { return PlayerPrefs.GetInt("NetAuth", 0) == 1; } set { PlayerPrefs.SetInt("NetAuth", value ? 1 : 0); } }
     public static string UserInfo { get { return PlayerPrefs.GetString("UserInfo"); } set { PlayerPrefs.SetString("UserInfo", value); } }
     public APPTYPE AppType = APPTYPE.BOY; 
+    public string RegisterUrl = "https://appusers.example/appusers/?method=user.register";
 
     Delegate _success;
     Delegate _fail;
@@ -229,7 +230,7 @@ public class AppUsers : MonoBehaviour {
         form.AddField("appname", Application.productName);
         form.AddField("appid", Application.bundleIdentifier);
 
-        WWW www = new WWW("https://appusers.example/appusers/?method=user.register", form);
+        WWW www = new WWW(RegisterUrl, form);
         
         yield return www;
 
