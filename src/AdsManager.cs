@@ -79,11 +79,12 @@ public class AdsManager : MonoBehaviour {
 
         AdincubeAppId = AdincubeAppIdANDROID;
 
-        showAds = true;
+        showAds = LoadTimeDisableAds(keyDisableTimeInter) <= DateTime.Now;
         enabled = true;
         AdinCube.SetAndroidAppKey(AdincubeAppId);
         AdinCube.Interstitial.Init();
-        AdinCube.Banner.Show(AdinCube.Banner.Size.Regular, AdinCube.Banner.Position.Bottom);
+        if (LoadTimeDisableAds(keyDisableTimeBanner) <= DateTime.Now)
+            AdinCube.Banner.Show(AdinCube.Banner.Size.Regular, AdinCube.Banner.Position.Bottom);
         AdinCube.Rewarded.Fetch();
     }
     public void EnabledAds(AdType adTypes = AdType.Banner)
@@ -141,12 +142,13 @@ public class AdsManager : MonoBehaviour {
 
     private void SetEnableBanner()
     {
-
+        AdinCube.Banner.Show(AdinCube.Banner.Size.Regular, AdinCube.Banner.Position.Bottom);
+        SaveTimeDisableAds(keyDisableTimeBanner, DateTime.Now);
     }
     private void SetEnableInterstitial()
     {
-        AdinCube.Banner.Show(AdinCube.Banner.Size.Regular, AdinCube.Banner.Position.Bottom);
         showAds = true;
+        SaveTimeDisableAds(keyDisableTimeInter, DateTime.Now);
     }
     private void SetDisableBanner(TimeSpan customPeriod = new TimeSpan())
     {
