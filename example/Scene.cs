@@ -42,9 +42,7 @@ public static class Scene
         level.mats = new[] { new Material { name = "Wall" }, new Material { name = "Floor" } };
         level.txt = new[] { new Texture { name = "Level0" }, new Texture { name = "Level1" } };
 
-        foreach (GameObject root in roots)
-            root.SetActive(true);
-        roots.Clear();
+        ActivateAdded();
     }
 
     /// <summary>Opens the leaderboard: a new MultiplayerLeaderboard that fills the emptied table.</summary>
@@ -54,9 +52,14 @@ public static class Scene
         Transform table = GameObject.Find("Table").transform;
         while (table.childCount > 0)
             Object.Destroy(table.GetChild(0).gameObject);
-        MultiplayerLeaderboard board = Add<MultiplayerLeaderboard>("Leaderboard");
-        board.textTable = table.gameObject;
-        board.gameObject.SetActive(true);
+        Add<MultiplayerLeaderboard>("Leaderboard").textTable = table.gameObject;
+        ActivateAdded();
+    }
+
+    static void ActivateAdded()
+    {
+        foreach (GameObject root in roots)
+            root.SetActive(true);
         roots.Clear();
     }
 
