@@ -171,7 +171,7 @@ public class AppUsers : MonoBehaviour {
         _success = success;
         _fail = fail;
         DateTime localNow = DateTime.Now;
-        int timeZoneOffset = (localNow - localNow.ToUniversalTime()).Hours;
+        double timeZoneOffset = (localNow - localNow.ToUniversalTime()).TotalHours;
 
         var param = new Dictionary<string, object>();
         param.Add("locale", toLocale(Application.systemLanguage));
@@ -214,6 +214,11 @@ public class AppUsers : MonoBehaviour {
         Debug.Log("get info: " + result.RawResult);
 
         Dictionary<string, object> dict = MiniJSON.Json.Deserialize(result.RawResult) as Dictionary<string, object>;
+        if (dict == null || !dict.ContainsKey("email"))
+        {
+            error("Error: no e-mail");
+            return;
+        }
         string email = dict["email"].ToString();
 
         StartCoroutine(registerUser(email, result.RawResult));
@@ -275,9 +280,13 @@ public class AppUsers : MonoBehaviour {
 
     void error(string data)
     {
+        Delegate fail = _fail;
         _success = null;
         _fail = null;
 
         Debug.Log(data);
+
+        if (fail != null)
+            fail();
     }
 }

@@ -17,9 +17,9 @@ public class BonusSpawner : MonoBehaviour
     {
         var r = Random.Range(0, 100);
         
-        // Spawns when r is at or above dropChance, so dropChance 30 gives a 70% drop. 0 always
-        // drops and 100 never does.
-        if (r>=dropChance)
+        // Spawns when r is below dropChance, so dropChance 30 gives a 30% drop. 0 never drops
+        // and 100 always does.
+        if (r<dropChance)
         {
             // With an empty array this is 0, and indexing throws.
             var i = Random.Range(0, bonuses.Length);

@@ -35,11 +35,12 @@ public class AdsTests : SceneTest
         Ads.ShowInterstitial();
         Assert.Equal(shown + 1, AdinCube.Interstitial.shown);
 
-        Ads.DisableAds(AdsManager.AdType.Interstitial, AdsManager.PeriodType.Week);
+        Ads.DisableAds(AdsManager.AdType.ALL, AdsManager.PeriodType.Week);
         Restart();
         Ads.ShowInterstitial();
         Assert.Equal(shown + 1, AdinCube.Interstitial.shown);
         Ads.EnabledAds(AdsManager.AdType.Interstitial);
+        Assert.Null(AdinCube.Banner.shownAt);
         Restart();
         Ads.ShowInterstitial();
         Assert.Equal(shown + 2, AdinCube.Interstitial.shown);

@@ -86,11 +86,11 @@ public class JobsTests : SceneTest
     {
         BonusSpawner spawner = GameObject.Find("Spawner").GetComponent<BonusSpawner>();
         spawner.transform.position = new Vector3(2f, 1f, 0f);
-        spawner.dropChance = 100;
+        spawner.dropChance = 0;
         spawner.Spawn();
         Assert.DoesNotContain(Object.FindObjectsOfType<Transform>(), t => t.name.EndsWith("(Clone)"));
 
-        spawner.dropChance = 0;
+        spawner.dropChance = 100;
         spawner.Spawn();
         Transform bonus = Object.FindObjectsOfType<Transform>().Single(t => t.name.EndsWith("(Clone)"));
         Assert.Contains(bonus.name, new[] { "Coin(Clone)", "Heart(Clone)" });

@@ -57,4 +57,17 @@ public class UsersTests : SceneTest
         Assert.Contains("\"name\":\"Bo\"", LastUser()["info"]);
         Assert.True(AppUsers.IsRegistered);
     }
+
+    [Fact]
+    public void RegistrationWithoutEmailOrServerFails()
+    {
+        FB.profile = new Dictionary<string, object> { ["name"] = "Bo" };
+        AppUsers.Instance.LoginFBAndRegisterUser(() => result += "success", () => result += "fail");
+        Assert.Equal("fail", result);
+
+        AppUsers.Instance.RegisterUrl = "http://127.0.0.1:1/appusers/";
+        Register("ann@example.com");
+        Assert.Equal("failfail", result);
+        Assert.False(AppUsers.IsRegistered);
+    }
 }
