@@ -53,17 +53,17 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
 		// The prefab must sit in a Resources folder under exactly this name. Every row below is a
 		// copy of it.
-		GameObject tLine = Resources.Load("LineLeaderBoard") as GameObject;
-		GameObject textObject = GameObject.Instantiate(tLine) as GameObject;
+		GameObject linePrefab = Resources.Load("LineLeaderBoard") as GameObject;
+		GameObject firstRow = GameObject.Instantiate(linePrefab);
 
-		if (tLine != null)
+		if (linePrefab != null)
 		{
-			tLine.transform.localScale  = new Vector3(1f,1f,1f);
+			linePrefab.transform.localScale  = Vector3.one;
 
 
-			textObject.transform.localScale  = new Vector3(1f,1f,1f);
-			Text[] tt = textObject.GetComponentsInChildren<Text>();
-			foreach (Text t in tt)
+			firstRow.transform.localScale  = Vector3.one;
+			Text[] texts = firstRow.GetComponentsInChildren<Text>();
+			foreach (Text t in texts)
 			{
 				Debug.Log("item" + t);
 
@@ -85,11 +85,11 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 					t.text ="<color=\"lime\">"+ topUsers[start-1].score +"</color>";
 						                             
 
-				t.transform.localScale = textObject.transform.localScale = new Vector3(1f, 1f, 1f);;
+				t.transform.localScale = firstRow.transform.localScale = Vector3.one;
 				
 
 			}
-			textObject.transform.SetParent (textTable.transform);
+			firstRow.transform.SetParent (textTable.transform);
 		}
 		else {
 			Debug.LogError ("[MultiplayerPanel] Missing prefab");
@@ -101,14 +101,13 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
 
 
-		//1
-		GameObject textObject1 = GameObject.Instantiate(tLine) as GameObject;
-		if (tLine != null)
+		GameObject secondRow = GameObject.Instantiate(linePrefab);
+		if (linePrefab != null)
 		{
-			tLine.transform.localScale  = new Vector3(1f,1f,1f);
-			textObject1.transform.localScale  = new Vector3(1f,1f,1f);
-			Text[] tt = textObject1.GetComponentsInChildren<Text>();
-			foreach (Text t in tt)
+			linePrefab.transform.localScale  = Vector3.one;
+			secondRow.transform.localScale  = Vector3.one;
+			Text[] texts = secondRow.GetComponentsInChildren<Text>();
+			foreach (Text t in texts)
 			{
 				Debug.Log("item" + t);
 
@@ -126,12 +125,12 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 					t.text = "<color=\"yellow\">" +topUsers[start-2].score+ "</color>";
 
 
-				t.transform.localScale = textObject1.transform.localScale = new Vector3(1f, 1f, 1f);;
+				t.transform.localScale = secondRow.transform.localScale = Vector3.one;
 			                             
 				
 
 			}
-			textObject1.transform.SetParent (textTable.transform);
+			secondRow.transform.SetParent (textTable.transform);
 		}
 		else {
 			Debug.LogError ("[MultiplayerPanel] Missing prefab");
@@ -142,14 +141,13 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
 
 
-		//2
-		GameObject textObject2 = GameObject.Instantiate(tLine) as GameObject;
-		if (tLine != null)
+		GameObject thirdRow = GameObject.Instantiate(linePrefab);
+		if (linePrefab != null)
 		{
-			tLine.transform.localScale  = new Vector3(1f,1f,1f);
-			textObject2.transform.localScale  = new Vector3(1f,1f,1f);
-			Text[] tt = textObject2.GetComponentsInChildren<Text>();
-			foreach (Text t in tt)
+			linePrefab.transform.localScale  = Vector3.one;
+			thirdRow.transform.localScale  = Vector3.one;
+			Text[] texts = thirdRow.GetComponentsInChildren<Text>();
+			foreach (Text t in texts)
 			{
 				Debug.Log("item" + t);
 
@@ -166,12 +164,12 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 				if(t.name == "Score")
 					t.text = topUsers[start-3].score.ToString();
 
-				t.transform.localScale = textObject2.transform.localScale = new Vector3(1f, 1f, 1f);;
+				t.transform.localScale = thirdRow.transform.localScale = Vector3.one;
 			                             
 				
 
 			}
-			textObject2.transform.SetParent (textTable.transform);
+			thirdRow.transform.SetParent (textTable.transform);
 		}
 		else {
 			Debug.LogError ("[MultiplayerPanel] Missing prefab");
@@ -179,13 +177,13 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
 
 		//spacer
-		GameObject textObject3 = GameObject.Instantiate(tLine) as GameObject;
-		if (tLine != null)
+		GameObject spacerRow = GameObject.Instantiate(linePrefab);
+		if (linePrefab != null)
 		{
-			tLine.transform.localScale  = new Vector3(1f,1f,1f);
-			textObject3.transform.localScale  = new Vector3(1f,1f,1f);
-			Text[] tt = textObject3.GetComponentsInChildren<Text>();
-			foreach (Text t in tt)
+			linePrefab.transform.localScale  = Vector3.one;
+			spacerRow.transform.localScale  = Vector3.one;
+			Text[] texts = spacerRow.GetComponentsInChildren<Text>();
+			foreach (Text t in texts)
 			{
 				Debug.Log("item" + t);
 
@@ -205,12 +203,12 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 				if(t.name == "Score")
 					t.text = string.Empty;
 
-				t.transform.localScale = textObject3.transform.localScale = new Vector3(1f, 1f, 1f);;
+				t.transform.localScale = spacerRow.transform.localScale = Vector3.one;
 			                             
 				
 
 			}
-			textObject3.transform.SetParent (textTable.transform);
+			spacerRow.transform.SetParent (textTable.transform);
 		}
 		else {
 			Debug.LogError ("[MultiplayerPanel] Missing prefab");
@@ -220,14 +218,13 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
 
 
-		//under
-		GameObject textObject4 = GameObject.Instantiate(tLine) as GameObject;
-		if (tLine != null)
+		GameObject twoAboveRow = GameObject.Instantiate(linePrefab);
+		if (linePrefab != null)
 		{
-			tLine.transform.localScale  = new Vector3(1f,1f,1f);
-			textObject4.transform.localScale  = new Vector3(1f,1f,1f);
-			Text[] tt = textObject4.GetComponentsInChildren<Text>();
-			foreach (Text t in tt)
+			linePrefab.transform.localScale  = Vector3.one;
+			twoAboveRow.transform.localScale  = Vector3.one;
+			Text[] texts = twoAboveRow.GetComponentsInChildren<Text>();
+			foreach (Text t in texts)
 			{
 				Debug.Log("item" + t);
 
@@ -246,12 +243,12 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 				if(t.name == "Score")
 					t.text = topUsers[PositionRealPlayer + 2].score.ToString();
 
-				t.transform.localScale = textObject4.transform.localScale = new Vector3(1f, 1f, 1f);;
+				t.transform.localScale = twoAboveRow.transform.localScale = Vector3.one;
 			                             
 				
 
 			}
-			textObject4.transform.SetParent (textTable.transform);
+			twoAboveRow.transform.SetParent (textTable.transform);
 		}
 		else {
 			Debug.LogError ("[MultiplayerPanel] Missing prefab");
@@ -260,14 +257,13 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
 
 
-		//->>->>->>
-		GameObject textObject1a = GameObject.Instantiate(tLine) as GameObject;
-		if (tLine != null)
+		GameObject oneAboveRow = GameObject.Instantiate(linePrefab);
+		if (linePrefab != null)
 		{
-			tLine.transform.localScale  = new Vector3(1f,1f,1f);
-			textObject1a.transform.localScale  = new Vector3(1f,1f,1f);
-			Text[] tt = textObject1a.GetComponentsInChildren<Text>();
-			foreach (Text t in tt)
+			linePrefab.transform.localScale  = Vector3.one;
+			oneAboveRow.transform.localScale  = Vector3.one;
+			Text[] texts = oneAboveRow.GetComponentsInChildren<Text>();
+			foreach (Text t in texts)
 			{
 				Debug.Log("item" + t);
 
@@ -285,12 +281,12 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 				if(t.name == "Score")
 					t.text = topUsers[PositionRealPlayer + 1].score.ToString();
 
-				t.transform.localScale = textObject1a.transform.localScale = new Vector3(1f, 1f, 1f);;
+				t.transform.localScale = oneAboveRow.transform.localScale = Vector3.one;
 			                             
 				
 
 			}
-			textObject1a.transform.SetParent (textTable.transform);
+			oneAboveRow.transform.SetParent (textTable.transform);
 		}
 		else {
 			Debug.LogError ("[MultiplayerPanel] Missing prefab");
@@ -300,14 +296,13 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
 
 
-		//real player2
-		GameObject textObject2a = GameObject.Instantiate(tLine) as GameObject;
-		if (tLine != null)
+		GameObject playerRow = GameObject.Instantiate(linePrefab);
+		if (linePrefab != null)
 		{
-			tLine.transform.localScale  = new Vector3(1f,1f,1f);
-			textObject2a.transform.localScale  = new Vector3(1f,1f,1f);
-			Text[] tt = textObject2a.GetComponentsInChildren<Text>();
-			foreach (Text t in tt)
+			linePrefab.transform.localScale  = Vector3.one;
+			playerRow.transform.localScale  = Vector3.one;
+			Text[] texts = playerRow.GetComponentsInChildren<Text>();
+			foreach (Text t in texts)
 			{
 				Debug.Log("item" + t);
 
@@ -325,12 +320,12 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 				if(t.name == "Score")
 					t.text = "<color=\"red\">" + RealUserScore + "</color>";
 
-				t.transform.localScale = textObject2a.transform.localScale = new Vector3(1f, 1f, 1f);;
+				t.transform.localScale = playerRow.transform.localScale = Vector3.one;
 			                             
 				
 
 			}
-			textObject2a.transform.SetParent (textTable.transform);
+			playerRow.transform.SetParent (textTable.transform);
 		}
 		else {
 			Debug.LogError ("[MultiplayerPanel] Missing prefab");
@@ -340,14 +335,13 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
 
 
-		// ->>->>->>
-		GameObject textObject1g = GameObject.Instantiate(tLine) as GameObject;
-		if (tLine != null)
+		GameObject oneBelowRow = GameObject.Instantiate(linePrefab);
+		if (linePrefab != null)
 		{
-			tLine.transform.localScale  = new Vector3(1f,1f,1f);
-			textObject1g.transform.localScale  = new Vector3(1f,1f,1f);
-			Text[] tt = textObject1g.GetComponentsInChildren<Text>();
-			foreach (Text t in tt)
+			linePrefab.transform.localScale  = Vector3.one;
+			oneBelowRow.transform.localScale  = Vector3.one;
+			Text[] texts = oneBelowRow.GetComponentsInChildren<Text>();
+			foreach (Text t in texts)
 			{
 				Debug.Log("item" + t);
 
@@ -365,12 +359,12 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 				if(t.name == "Score")
 					t.text = topUsers[PositionRealPlayer - 1].score.ToString();
 
-				t.transform.localScale = textObject1g.transform.localScale = new Vector3(1f, 1f, 1f);;
+				t.transform.localScale = oneBelowRow.transform.localScale = Vector3.one;
 			                             
 				
 
 			}
-			textObject1g.transform.SetParent (textTable.transform);
+			oneBelowRow.transform.SetParent (textTable.transform);
 		}
 		else {
 			Debug.LogError ("[MultiplayerPanel] Missing prefab");
@@ -383,14 +377,13 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
 
 
-		//->>->>->>
-		GameObject textObject1la = GameObject.Instantiate(tLine) as GameObject;
-		if (tLine != null)
+		GameObject twoBelowRow = GameObject.Instantiate(linePrefab);
+		if (linePrefab != null)
 		{
-			tLine.transform.localScale  = new Vector3(1f,1f,1f);
-			textObject1la.transform.localScale  = new Vector3(1f,1f,1f);
-			Text[] tt = textObject1la.GetComponentsInChildren<Text>();
-			foreach (Text t in tt)
+			linePrefab.transform.localScale  = Vector3.one;
+			twoBelowRow.transform.localScale  = Vector3.one;
+			Text[] texts = twoBelowRow.GetComponentsInChildren<Text>();
+			foreach (Text t in texts)
 			{
 				Debug.Log("item" + t);
 
@@ -408,12 +401,12 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 				if(t.name == "Score")
 					t.text = topUsers[PositionRealPlayer - 2].score.ToString();
 
-				t.transform.localScale = textObject1la.transform.localScale = new Vector3(1f, 1f, 1f);;
+				t.transform.localScale = twoBelowRow.transform.localScale = Vector3.one;
 			                             
 				
 
 			}
-			textObject1la.transform.SetParent (textTable.transform);
+			twoBelowRow.transform.SetParent (textTable.transform);
 		}
 		else {
 			Debug.LogError ("[MultiplayerPanel] Missing prefab");
@@ -426,7 +419,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 		// textTable is one of those children.
 		for(int i =0; i< gameObject.transform.childCount; i++)
 		{
-			gameObject.transform.GetChild (i).localScale = new Vector3 (1f, 1f, 1f);
+			gameObject.transform.GetChild (i).localScale = Vector3.one;
 		}
 
 

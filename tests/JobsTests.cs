@@ -101,7 +101,7 @@ public class JobsTests : SceneTest
     public void LevelTexturesFollowTheSelectedLevel()
     {
         CustomLevel.selectedLevel = 1;
-        CustomLevel level = ((GameObject)Object.Instantiate(GameObject.Find("Level"))).GetComponent<CustomLevel>();
+        CustomLevel level = Object.Instantiate(GameObject.Find("Level")).GetComponent<CustomLevel>();
         Engine.Frame(Frame);
         CustomLevel.selectedLevel = 0;
 
