@@ -52,7 +52,7 @@ public class AdsManager : MonoBehaviour {
 
     bool adincubeInterShown = false;
 
-    RewardedVideoDelegate rewarededVideoComplete;
+    RewardedVideoDelegate rewardedVideoComplete;
 
     void Awake()
     {
@@ -198,7 +198,7 @@ public class AdsManager : MonoBehaviour {
     }
     public void ShowRewardedVideo(RewardedVideoDelegate complete)
     {
-        rewarededVideoComplete = complete;
+        rewardedVideoComplete = complete;
 
         if(AdinCube.Rewarded.IsReady())
         {
@@ -238,10 +238,10 @@ public class AdsManager : MonoBehaviour {
     {
         AdinCube.Rewarded.Fetch();
 
-        if (rewarededVideoComplete != null)
+        if (rewardedVideoComplete != null)
         {
-            RewardedVideoDelegate deleg = rewarededVideoComplete;
-            rewarededVideoComplete = null;
+            RewardedVideoDelegate deleg = rewardedVideoComplete;
+            rewardedVideoComplete = null;
             deleg.Invoke();
         }
     }
@@ -268,20 +268,20 @@ public class AdsManager : MonoBehaviour {
 
     void DidFail(string adBuddizRewardedVideo)
     {
-        rewarededVideoComplete = null;
+        rewardedVideoComplete = null;
     }
 
     void DidNotComplete()
     {
-        rewarededVideoComplete = null;
+        rewardedVideoComplete = null;
     }
 
     void DidComplete()
     {
-        if (rewarededVideoComplete != null)
+        if (rewardedVideoComplete != null)
         {
-            RewardedVideoDelegate deleg = rewarededVideoComplete;
-            rewarededVideoComplete = null;
+            RewardedVideoDelegate deleg = rewardedVideoComplete;
+            rewardedVideoComplete = null;
             deleg.Invoke();
         }
     }
