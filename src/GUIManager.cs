@@ -33,7 +33,7 @@ public class GUIManager : MonoBehaviour
             {
                 // Cached after the first hit. If none exists the result is null and the search
                 // runs again on the next access.
-                _guiManager = ((GUIManager)FindObjectOfType(typeof(GUIManager)));
+                _guiManager = (GUIManager)FindObjectOfType(typeof(GUIManager));
             }
             return _guiManager;
 

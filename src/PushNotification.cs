@@ -15,11 +15,10 @@ public class PushNotification
 	/// Sending starts at construction. On other platforms nothing runs and both Java fields stay
 	/// null.
 	/// </summary>
-	public PushNotification(String[] notstrings, int timeIntervalSeconds)
+	public PushNotification(String[] notificationStrings, int timeIntervalSeconds)
 	{
 		if (UnityEngine.Application.platform == RuntimePlatform.Android)
 		{
-			String[] newStrings = notstrings;
 			using (AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 			{
 				playerActivityContext = unity.GetStatic<AndroidJavaObject>("currentActivity");
@@ -32,7 +31,7 @@ public class PushNotification
 					notificationObject = jc.CallStatic<AndroidJavaObject>("instance");
 					notificationObject.Call("setContext", playerActivityContext);
 					// Passes the strings and the interval in seconds straight to the plugin.
-					notificationObject.Call("SendNotification", newStrings, timeIntervalSeconds);
+					notificationObject.Call("SendNotification", notificationStrings, timeIntervalSeconds);
 				}
 				
 			}
